@@ -30,8 +30,9 @@ public class Rotation : MonoBehaviour {
 		// Adds up the change of angle each frame, so turning on past a full turn counts.
 		if(isHeld && Input.GetMouseButton(0) && stopsteer)
 		{
-			wheelAngle += Mathf.DeltaAngle(lastAngle, MouseAngle());
-			lastAngle = MouseAngle();
+			float angle = MouseAngle();
+			wheelAngle += Mathf.DeltaAngle(lastAngle, angle);
+			lastAngle = angle;
 		}
 		else
 		{
