@@ -51,11 +51,11 @@ namespace UnityEngine
 				Time.time += Time.deltaTime;
 				Physics.Contacts();
 				foreach (MonoBehaviour m in Scripts()) if (!m.started && m.enabled && m.Live) { m.started = true; m.Send("Start"); }
-				foreach (MonoBehaviour m in Scripts()) if (m.started && m.enabled && m.Live) m.Send("Update");
+				SendToRunning("Update");
 				foreach (Routine r in coroutines.ToArray())
 					if (!r.owner.Live) coroutines.Remove(r);
 					else if (coroutines.Contains(r) && frame > r.frame && Time.time >= r.resumeAt) Step(r);
-				foreach (MonoBehaviour m in Scripts()) if (m.started && m.enabled && m.Live) m.Send("LateUpdate");
+				SendToRunning("LateUpdate");
 				Input.EndFrame();
 				if (pending >= 0) { int level = pending; pending = -1; Load(level); }
 			}
@@ -64,6 +64,12 @@ namespace UnityEngine
 		public static void Seconds(float seconds) { Frame((int)Math.Ceiling(seconds / step)); }
 
 		static MonoBehaviour[] Scripts() { return objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray(); }
+
+		/// <summary>Sends the message to each started, enabled script on an active object.</summary>
+		static void SendToRunning(string message)
+		{
+			foreach (MonoBehaviour m in Scripts()) if (m.started && m.enabled && m.Live) m.Send(message);
+		}
 
 		internal static void Run(MonoBehaviour owner, IEnumerator body)
 		{
