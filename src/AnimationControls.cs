@@ -63,11 +63,10 @@ public class AnimationControls : MonoBehaviour
 		yield return new WaitForSeconds(t);
 		isJoyStickPressed = false;
 		joyStick.GetComponent<SpriteRenderer>().sprite = joyForward;
-		// Equality only: once Counter passes howManyTimesPick this branch never fires again and
-		// the refill text shows on every later tap.
-		if(Counter == howManyTimesPick)
+		if(Counter >= howManyTimesPick)
 		{
 			Debug.Log("Car Change");
+			fillAgainTextMesh.SetActive(false);
 			dumped = true;
 		
 		}

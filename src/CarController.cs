@@ -244,8 +244,6 @@ carIdle_audio.Stop();
 					}
 					if(Input.GetMouseButtonUp(0))
 					{
-                    // Releasing anywhere off the pads leaves gas or brake engaged until a later
-                    // release over a pad.
                     if (Physics.Raycast(ray, out hit))
                     {
 						if(hit.collider.gameObject == GasPad || hit.collider.gameObject == BreakPad)
@@ -259,6 +257,12 @@ carIdle_audio.Stop();
 					}
 
 					}
+				// A release off the pads lets go of gas and brake too.
+				if(Input.GetMouseButtonUp(0))
+				{
+					apply_brakes=false;
+					apply_gas=false;
+				}
 
 				if (touchDown == true)
 				{
@@ -418,14 +422,15 @@ carIdle_audio.Stop();
 			GetCollider (0).steerAngle = steer;
 			GetCollider (1).steerAngle = steer;
 			
-			// Braking zeroes rear motor torque. On four-wheel drive the front wheels keep their
-			// last motor torque while braking.
+			// Braking zeroes the motor torque on every wheel.
 			if (brake > 0)
 			{
 				GetCollider (0).brakeTorque = brake;
 				GetCollider (1).brakeTorque = brake;
 				GetCollider (2).brakeTorque = brake;
 				GetCollider (3).brakeTorque = brake;
+				GetCollider (0).motorTorque = 0f;
+				GetCollider (1).motorTorque = 0f;
 				GetCollider (2).motorTorque = 0f;
 				GetCollider (3).motorTorque = 0f;
 			}
@@ -496,13 +501,15 @@ carIdle_audio.Stop();
 		brake=0f;
 		apply_brakes=false;
 		apply_gas=false;
-		// Pausing holds all four wheels with 0.9 times mass in brake torque and cuts rear drive,
+		// Pausing holds all four wheels with 0.9 times mass in brake torque and cuts the drive,
 		// so the truck stays put.
 		GetCollider(0).brakeTorque = rigidbody.mass*0.9f;
 		GetCollider(1).brakeTorque = rigidbody.mass*0.9f;
 		GetCollider(2).brakeTorque = rigidbody.mass*0.9f;
 		GetCollider(3).brakeTorque = rigidbody.mass*0.9f;
 		
+		GetCollider(0).motorTorque = 0;
+		GetCollider(1).motorTorque = 0;
 		GetCollider(2).motorTorque = 0;
 		GetCollider(3).motorTorque = 0;
 	}

@@ -61,6 +61,7 @@ public class Parking : MonoBehaviour {
     public void ExcavatorMidRotate()
     {
         isRotate = true;
+        yRot = 0;
         // The swing stops after half the clip minus 1 s; for example, a 4 s clip gives 1 s. Clips
         // under 2 s give a wait of zero or less.
         StartCoroutine("FalseIsRotate", animation[excAnimation.name].length / 2 - 1);

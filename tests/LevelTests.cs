@@ -24,12 +24,23 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Four_wheel_drive_from_its_setting_also_drives_the_front_wheels()
+	public void Four_wheel_drive_from_its_setting_also_drives_the_front_wheels_and_a_second_finger_on_the_brake_cuts_them()
 	{
-		Game.Open(3, "Exca0", ("fourwheeldrive", 1));
-		Scenes.Mouse("Gas", true);
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetString("SelectedTractor", "Exca0");
+		PlayerPrefs.SetInt("fourwheeldrive", 1);
+		Engine.Start(3, Scenes.All);
+		Application.platform = RuntimePlatform.Android;
 		Engine.Frame();
+		Camera hud = Game.Get<Camera>("HUD Camera");
+		Touch gas = new Touch { position = hud.WorldToScreenPoint(GameObject.Find("Gas").transform.position), phase = TouchPhase.Stationary };
+		Input.touches = new[] { gas };
+		Engine.Frame(45);
 		Assert.Equal(300, Game.Wheel(0).motorTorque);
+		Input.touches = new[] { gas, new Touch { position = hud.WorldToScreenPoint(GameObject.Find("Brake").transform.position), phase = TouchPhase.Began } };
+		Engine.Frame();
+		Assert.Equal(1000 * 0.05f, Game.Wheel(0).brakeTorque);
+		Assert.Equal(0, Game.Wheel(0).motorTorque);
 	}
 
 	[Fact]

@@ -58,7 +58,7 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void Lever_taps_play_the_clip_flip_the_sprite_back_and_grow_the_pile_from_the_second()
+	public void Lever_taps_play_the_clip_flip_the_sprite_back_and_grow_the_pile_from_the_second_until_the_target()
 	{
 		Game.Empty();
 		GameObject view = Scenes.Make("Camera"), joyStick = Scenes.Make("JoyStick", view, 0, 0, 10, true), machine = Scenes.Make("Machine");
@@ -84,6 +84,13 @@ public class PartsTests
 		Scenes.Click("JoyStick");
 		Engine.Seconds(1.1f);
 		Assert.Equal(1.5f, lever.iceOnSide.transform.localScale.y);
+		for (int tap = 3; tap <= 4; tap++)
+		{
+			Scenes.Click("JoyStick");
+			Engine.Seconds(1.1f);
+			Assert.False(lever.fillAgainTextMesh.activeSelf);
+			Assert.Equal(1.5f, lever.iceOnSide.transform.localScale.y);
+		}
 	}
 
 	[Fact]
