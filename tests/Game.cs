@@ -9,11 +9,24 @@ static class Game
 	/// <summary>Fresh saves with a machine picked, then the example's scene at that build index, one frame in.</summary>
 	public static void Open(int level, string selected = "Exca0", params (string key, int value)[] prefs)
 	{
+		Open(RuntimePlatform.WindowsEditor, level, selected, prefs);
+	}
+
+	/// <summary>The same on the given platform, which the scripts read at Start.</summary>
+	public static void Open(RuntimePlatform platform, int level, string selected = "Exca0", params (string key, int value)[] prefs)
+	{
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetString("SelectedTractor", selected);
 		foreach ((string key, int value) in prefs) PlayerPrefs.SetInt(key, value);
 		Engine.Start(level, Scenes.All);
+		Application.platform = platform;
 		Engine.Frame();
+	}
+
+	/// <summary>A finger on the named HUD object.</summary>
+	public static Touch Touch(string name, TouchPhase phase)
+	{
+		return new Touch { position = Get<Camera>("HUD Camera").WorldToScreenPoint(GameObject.Find(name).transform.position), phase = phase };
 	}
 
 	/// <summary>An empty scene to build the fewest objects a script needs in.</summary>

@@ -26,18 +26,12 @@ public class LevelTests
 	[Fact]
 	public void Four_wheel_drive_from_its_setting_also_drives_the_front_wheels_and_a_second_finger_on_the_brake_cuts_them()
 	{
-		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetString("SelectedTractor", "Exca0");
-		PlayerPrefs.SetInt("fourwheeldrive", 1);
-		Engine.Start(3, Scenes.All);
-		Application.platform = RuntimePlatform.Android;
-		Engine.Frame();
-		Camera hud = Game.Get<Camera>("HUD Camera");
-		Touch gas = new Touch { position = hud.WorldToScreenPoint(GameObject.Find("Gas").transform.position), phase = TouchPhase.Stationary };
+		Game.Open(RuntimePlatform.Android, 3, "Exca0", ("fourwheeldrive", 1));
+		Touch gas = Game.Touch("Gas", TouchPhase.Stationary);
 		Input.touches = new[] { gas };
 		Engine.Frame(45);
 		Assert.Equal(300, Game.Wheel(0).motorTorque);
-		Input.touches = new[] { gas, new Touch { position = hud.WorldToScreenPoint(GameObject.Find("Brake").transform.position), phase = TouchPhase.Began } };
+		Input.touches = new[] { gas, Game.Touch("Brake", TouchPhase.Began) };
 		Engine.Frame();
 		Assert.Equal(1000 * 0.05f, Game.Wheel(0).brakeTorque);
 		Assert.Equal(0, Game.Wheel(0).motorTorque);
@@ -59,12 +53,8 @@ public class LevelTests
 	[Fact]
 	public void On_a_phone_a_touch_on_the_gas_drives_with_the_engine_sound_and_lifting_releases()
 	{
-		PlayerPrefs.SetString("SelectedTractor", "Exca0");
-		Engine.Start(3, Scenes.All);
-		Application.platform = RuntimePlatform.Android;
-		Engine.Frame();
-		Vector3 gas = Game.Get<Camera>("HUD Camera").WorldToScreenPoint(GameObject.Find("Gas").transform.position);
-		Input.touches = new[] { new Touch { position = gas, phase = TouchPhase.Began } };
+		Game.Open(RuntimePlatform.Android, 3);
+		Input.touches = new[] { Game.Touch("Gas", TouchPhase.Began) };
 		Engine.Frame();
 		Input.touches[0].phase = TouchPhase.Stationary;
 		Engine.Frame(5);
