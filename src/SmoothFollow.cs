@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // Does the rotation and position of the selected car
-// Base says: Camera Follows the Target smoothly
+// The camera follows the target smoothly
 public class SmoothFollow : MonoBehaviour
 {
 
