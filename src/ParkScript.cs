@@ -71,10 +71,10 @@ public class ParkScript : MonoBehaviour {
 	// Update is called once per frame
     void Update() {
 
-        Vector3 fwd = transform.TransformDirection(Vector3.up);
+        Vector3 up = transform.TransformDirection(Vector3.up);
         // Casts 20 units along the machine's local down axis. "Park" parks and waits for the
         // joystick, while "Park2" parks and wins at once; isParked makes either happen only once.
-        if (Physics.Raycast(transform.position, -fwd, out hit, 20))
+        if (Physics.Raycast(transform.position, -up, out hit, 20))
         {
                 if (hit.collider.name == "Park" && !isParked)
                 {

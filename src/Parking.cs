@@ -36,8 +36,8 @@ public class Parking : MonoBehaviour {
             excMidBody.transform.Rotate(0,yRot,0);
         }
 
-        Vector3 fwd = transform.TransformDirection(Vector3.up);
-        if (Physics.Raycast(transform.position, -fwd, out hit, 20))
+        Vector3 up = transform.TransformDirection(Vector3.up);
+        if (Physics.Raycast(transform.position, -up, out hit, 20))
         {
                 if (hit.collider.name == "Park" && !status)
                 {

@@ -45,8 +45,8 @@ public class Parking2 : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        Vector3 fwd = transform.TransformDirection(Vector3.up);
-        if (Physics.Raycast(transform.position, -fwd, out hit, 20))
+        Vector3 up = transform.TransformDirection(Vector3.up);
+        if (Physics.Raycast(transform.position, -up, out hit, 20))
         {
             if (hit.collider.name == "Park" && !status)
             {
