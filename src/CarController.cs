@@ -89,33 +89,29 @@ public class CarController : MonoBehaviour
 		apply_gas=false;
 		apply_brakes=false;
 		platform = (int)Application.platform;
-		carscript = ((CarController)transform.GetComponent("CarController"));
+		carscript = (CarController)transform.GetComponent("CarController");
 		flag = false;
 		// Each pad keeps its world depth and y but gets a fixed screen x measured from the right
 		// edge, so it stays pinned there at any resolution.
 		Vector3 GasPadTemp = hcamera.WorldToScreenPoint(GasPad.transform.position);
 		GasPadTemp.x = Screen.width - Utils.getX(70f);
-		Vector3 newPos = hcamera.ScreenToWorldPoint(GasPadTemp);
-		GasPad.transform.position = newPos;
+		GasPad.transform.position = hcamera.ScreenToWorldPoint(GasPadTemp);
 		
 		Vector3 breakPadTemp = hcamera.WorldToScreenPoint(BreakPad.transform.position);
 		breakPadTemp.x = Screen.width -  Utils.getX(180f);
-		newPos = hcamera.ScreenToWorldPoint(breakPadTemp);
-		BreakPad.transform.position = newPos;
+		BreakPad.transform.position = hcamera.ScreenToWorldPoint(breakPadTemp);
 
-		Vector3 gearStick = hcamera.WorldToScreenPoint(GearPad.transform.position);
-		gearStick.x = Screen.width -Utils.getX(80f);
-		newPos = hcamera.ScreenToWorldPoint (gearStick);
-		GearPad.transform.position = newPos;
-		Vector3 joyStick = hcamera.WorldToScreenPoint(JoyStick.transform.position);
-		joyStick.x = Screen.width - Utils.getX(80f);
-		joyStick.y=Screen.height - Utils.getY(320f);
-		newPos = hcamera.ScreenToWorldPoint(joyStick);
-		JoyStick.transform.position = newPos;
+		Vector3 gearPadTemp = hcamera.WorldToScreenPoint(GearPad.transform.position);
+		gearPadTemp.x = Screen.width -Utils.getX(80f);
+		GearPad.transform.position = hcamera.ScreenToWorldPoint (gearPadTemp);
+		Vector3 joyStickTemp = hcamera.WorldToScreenPoint(JoyStick.transform.position);
+		joyStickTemp.x = Screen.width - Utils.getX(80f);
+		joyStickTemp.y=Screen.height - Utils.getY(320f);
+		JoyStick.transform.position = hcamera.ScreenToWorldPoint(joyStickTemp);
 		// A stored steer of 15, the default, gives divider 270 / 15 = 18. A stored 0 would divide
 		// by zero and give infinity.
 		divider = 270f/PlayerPrefs.GetInt("steer",15);
-		isFourWheelDrive = (PlayerPrefs.GetInt ("fourwheeldrive") == 1) ? true : false;
+		isFourWheelDrive = PlayerPrefs.GetInt ("fourwheeldrive") == 1;
 
 		sound_carIdle = (AudioClip) Resources.Load("Sounds/Car Idle", typeof(AudioClip));
 		handleTexture = (Texture2D)Resources.Load("handle", typeof(Texture2D));
@@ -169,8 +165,8 @@ carIdle_audio.Stop();
             }
 		// Resets the centre of mass every frame, because braking moves it to Center_of_Mass_Break.
 		rigidbody.centerOfMass = Center_of_Mass;
-		GasPad.transform.localRotation = Quaternion.Euler(0f,0f,0f);
-		BreakPad.transform.localRotation = Quaternion.Euler(0f,0f,0f);
+		GasPad.transform.localRotation = Quaternion.identity;
+		BreakPad.transform.localRotation = Quaternion.identity;
 		// Power and brake start at zero each frame and are rebuilt only from the apply flags
 		// below.
 		power=0f;
@@ -418,7 +414,7 @@ carIdle_audio.Stop();
 		}
 
 		// With enginePower 500, full gas gives 0.6 * 500 = 300 motor torque.
-		power=power*enginePower*1f;
+		power=power*enginePower;
 			GetCollider (0).steerAngle = steer;
 			GetCollider (1).steerAngle = steer;
 			
