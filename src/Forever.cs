@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class Forever : MonoBehaviour
 {
-	public static Forever newf;
+	public static Forever instance;
 	public AudioClip mainMenuClip;
 	public AudioClip gamePlayClip;
 	public AudioSource audioSource;
@@ -16,13 +16,13 @@ public class Forever : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		if (newf)
+		if (instance)
 		{
 			Destroy(gameObject);
 		}
 		else
 		{
-			newf = this;
+			instance = this;
 
 			DontDestroyOnLoad(transform.gameObject);
 		}

@@ -13,7 +13,7 @@ public class GunSelection : MonoBehaviour {
 	/// range.
 	/// </summary>
 	private int[] gunPoints = new int[] {0,750};
-	private int temp;
+	private int lockIndex;
 
 
 	public GameObject right,left;
@@ -40,8 +40,8 @@ public class GunSelection : MonoBehaviour {
 		}
 		IscurrentGunLocked = false;
 		Currentindex = 0;
-		// temp is still 0 here, so this always marks Gun0 as owned.
-		PlayerPrefs.SetInt("Gun"+temp,1);
+		// lockIndex is still 0 here, so this always marks Gun0 as owned.
+		PlayerPrefs.SetInt("Gun"+lockIndex,1);
 	
 	}
 	
@@ -64,7 +64,7 @@ public class GunSelection : MonoBehaviour {
 						Guns[Currentindex].SetActive(false);
 						Currentindex--;
 						Guns[Currentindex].SetActive(true);
-						temp = Currentindex;
+						lockIndex = Currentindex;
 					}
 				}
 				else if(hit.collider.gameObject == right)
@@ -77,9 +77,9 @@ public class GunSelection : MonoBehaviour {
 						Guns[Currentindex].SetActive(true);
 						if(Currentindex > 0)
 						{
-							// temp follows the shown vehicle and picks both the lock check below
+							// lockIndex follows the shown vehicle and picks both the lock check below
 							// and the purchase.
-							temp = Currentindex;
+							lockIndex = Currentindex;
 						}
 						
 					}
@@ -96,8 +96,8 @@ public class GunSelection : MonoBehaviour {
 				}
 				else if(hit.collider.gameObject == buyButton)
 				{
-					CheckLocked(temp);
-					Debug.Log(temp);
+					CheckLocked(lockIndex);
+					Debug.Log(lockIndex);
 				}
 				else if(hit.collider.gameObject == backButton)
 				{
@@ -108,7 +108,7 @@ public class GunSelection : MonoBehaviour {
 		}
 
 		// Runs every frame and sets the lock overlay and buy button from the saved unlock flag.
-		if(PlayerPrefs.GetInt("Gun"+temp) == 1)
+		if(PlayerPrefs.GetInt("Gun"+lockIndex) == 1)
 		{
 			Locked.SetActive(false);
 			buyButton.SetActive(false);
@@ -131,7 +131,7 @@ public class GunSelection : MonoBehaviour {
 		{
 			Debug.Log("here");
 			IscurrentGunLocked = false;
-			PlayerPrefs.SetInt("Gun"+temp,1);
+			PlayerPrefs.SetInt("Gun"+lockIndex,1);
 		}
 		else
 		{

@@ -6,7 +6,7 @@ public class LevelSelection : MonoBehaviour {
 	public GameObject loading;
 	public GameObject[] levels;
 	public GameObject allLevels;
-	private int openLelves;
+	private int openLevels;
 	RaycastHit hit;
 	Ray ray;
 	// Use this for initialization
@@ -23,11 +23,11 @@ public class LevelSelection : MonoBehaviour {
 		// A missing or zero OpenLevels key still unlocks the first level.
 		if(PlayerPrefs.GetInt("OpenLevels")==0)
 		{
-			openLelves = 1;
+			openLevels = 1;
 		}
 		else
 		{
-			openLelves = PlayerPrefs.GetInt("OpenLevels");
+			openLevels = PlayerPrefs.GetInt("OpenLevels");
 		}
 		OpenLev();
 	
@@ -64,7 +64,7 @@ public class LevelSelection : MonoBehaviour {
 		// raycast.
 		for(int i=0;i<levels.Length;i++)
 		{
-			if(i<openLelves)
+			if(i<openLevels)
 			{
 				levels[i].GetComponent<UISprite>().color = Color.white;
 				if(levels[i].transform.childCount > 0)

@@ -22,7 +22,7 @@ public class ParkScript : MonoBehaviour {
     public GameObject[] excMouthObject;
     RaycastHit hit;
     Ray ray;
-    Quaternion temp;
+    Quaternion restRotation;
     public int countnn;
     private bool isPressedJoyStick;
     private bool isRotate;
@@ -37,7 +37,7 @@ public class ParkScript : MonoBehaviour {
     public static bool isGamePaused;
     public static bool isGameWon;
     GUISkin gui;
-    private int countCount;
+    private int cycleCount;
     /// <summary>
     /// Indexed by Application.loadedLevel, so a scene whose build index is 24 or more throws in
     /// Start and in Update.
@@ -64,7 +64,7 @@ public class ParkScript : MonoBehaviour {
         pickCount = 0;
         bodyRotate = 0;
         // Saves the rest pose of the mid body so the return swing has a target to ease back to.
-        temp = excMidBody.transform.localRotation;
+        restRotation = excMidBody.transform.localRotation;
         Debug.Log("How many Times = " + howManyTimes);
     }
 
@@ -118,7 +118,7 @@ public class ParkScript : MonoBehaviour {
         {
             Debug.Log("<color=red> is rotate back true </color>");
             bodyRotate -= 0.5f;
-            excMidBody.transform.localRotation = Quaternion.Slerp(excMidBody.transform.localRotation, temp, Time.deltaTime * 2);
+            excMidBody.transform.localRotation = Quaternion.Slerp(excMidBody.transform.localRotation, restRotation, Time.deltaTime * 2);
         }
         ray = cam.ScreenPointToRay(Input.mousePosition);
 
@@ -204,8 +204,8 @@ public class ParkScript : MonoBehaviour {
         }
         else
         {
-            countCount++;
-            Debug.Log("rotate left " + countCount);
+            cycleCount++;
+            Debug.Log("rotate left " + cycleCount);
             joyStick.GetComponent<SpriteRenderer>().sprite = joyStickForward;
             isPressedJoyStick = false;
             isRotateBack = false;

@@ -32,7 +32,7 @@ public class MenuTests
 	public void One_music_player_plays_the_menu_clip_then_the_gameplay_clip_from_scene_two()
 	{
 		Game.Open(0);
-		Forever music = Forever.newf;
+		Forever music = Forever.instance;
 		Assert.Equal("Menu music", music.audio.clip.name);
 		Assert.True(music.audio.isPlaying);
 		Application.LoadLevel(1);
@@ -43,7 +43,7 @@ public class MenuTests
 		Assert.Equal("Gameplay music", music.audio.clip.name);
 		Application.LoadLevel(0);
 		Engine.Frame(2);
-		Assert.Same(music, Forever.newf);
+		Assert.Same(music, Forever.instance);
 		Assert.True(music);
 		Assert.Equal("Menu music", music.audio.clip.name);
 	}
