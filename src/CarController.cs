@@ -238,22 +238,9 @@ carIdle_audio.Stop();
 								isForwardGear = !isForwardGear;
 							}
 					}
-					if(Input.GetMouseButtonUp(0))
-					{
-                    if (Physics.Raycast(ray, out hit))
-                    {
-						if(hit.collider.gameObject == GasPad || hit.collider.gameObject == BreakPad)
-						{
-							power=0f;
-							brake=0f;
-							apply_brakes=false;
-							apply_gas=false;
-						}
-					}
-					}
 
 					}
-				// A release off the pads lets go of gas and brake too.
+				// A release anywhere, on or off the pads, lets go of gas and brake.
 				if(Input.GetMouseButtonUp(0))
 				{
 					apply_brakes=false;
